@@ -246,8 +246,8 @@ namespace Fahrplan
             if (e.KeyCode == Keys.Up)
             {
                 lsbSucheVon.Focus();
-                // Selects the second entry, which throws if the list holds fewer than two.
-                lsbSucheVon.SelectedIndex = 1;
+                // Selects the first entry.
+                lsbSucheVon.SelectedIndex = 0;
             }
         }
 
@@ -283,7 +283,7 @@ namespace Fahrplan
             {
                 lsbSucheNach.Focus();
                 // Same key handling as txtVon_KeyDown.
-                lsbSucheNach.SelectedIndex = 1;
+                lsbSucheNach.SelectedIndex = 0;
             }
         }
 
@@ -388,7 +388,7 @@ namespace Fahrplan
                     mail.IsBodyHtml = true;
 
                     SmtpClient smtp = new SmtpClient();
-                    smtp.Host = "smtp.gmail.com";
+                    smtp.Host = Properties.Settings.Default.SmtpHost;
                     // Port 587 with EnableSsl upgrades the connection via STARTTLS.
                     smtp.Port = 587;
                     smtp.Credentials = new NetworkCredential("timetable.sender@example.com", "YOUR_SMTP_PASSWORD");
