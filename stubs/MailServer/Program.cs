@@ -18,6 +18,7 @@ namespace MailServer
     static class Program
     {
         private static X509Certificate2 certificate;
+        private static readonly object output = new object();
 
         static void Main()
         {
@@ -128,7 +129,7 @@ namespace MailServer
                         {
                             message.AppendLine(line.StartsWith(".") ? line.Substring(1) : line);
                         }
-                        lock (certificate)
+                        lock (output)
                         {
                             Console.WriteLine("Mail from " + from + " to " + to + ":");
                             Console.Write(message);
