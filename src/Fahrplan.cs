@@ -26,7 +26,7 @@ namespace Fahrplan
 
         Transport transport = new Transport();
         /// <summary>
-        /// One Form2 instance is reused for every map request.
+        /// One Form2 instance is reused for every map request until the user closes it.
         /// </summary>
         Form2 form2 = new Form2();
 
@@ -55,14 +55,16 @@ namespace Fahrplan
                         }
                     }
                 }
-                // The flags are reset only after a successful lookup. If it throws, they stay set
-                // until the next call.
-                nachsuchen = false;
-                vonsuchen = false;
             }
             catch
             {
                 MessageBox.Show("Konnte keine verbindung herstellen oder Station wurde nicht gefunden! Bitte überprüfe deine Internet verbindung!");
+            }
+            finally
+            {
+                // The flags are reset whether or not the lookup succeeds.
+                nachsuchen = false;
+                vonsuchen = false;
             }
         }
 
@@ -122,7 +124,7 @@ namespace Fahrplan
             }
             catch (Exception)
             {
-                form2.Close();
+                form2 = new Form2();
             }
         }
 
@@ -131,7 +133,14 @@ namespace Fahrplan
         {
             if (txtVon.Text != String.Empty && txtNach.Text != String.Empty)
             {
-                getGrid();
+                try
+                {
+                    getGrid();
+                }
+                catch
+                {
+                    MessageBox.Show("Konnte keine verbindung herstellen oder Station wurde nicht gefunden! Bitte überprüfe deine Internet verbindung!");
+                }
             }
             else
             {
@@ -184,7 +193,21 @@ namespace Fahrplan
         // Abfahrtsplan anzeigen 
         private void btnAbfahrtsplan_Click(object sender, EventArgs e)
         {
-            getTimetable();
+            if (txtVon.Text != String.Empty)
+            {
+                try
+                {
+                    getTimetable();
+                }
+                catch
+                {
+                    MessageBox.Show("Konnte keine verbindung herstellen oder Station wurde nicht gefunden! Bitte überprüfe deine Internet verbindung!");
+                }
+            }
+            else
+            {
+                MessageBox.Show("Bitte geben Sie einen Ort ein!");
+            }
         }
 
         //Aktive Suchfenster bestimmen
@@ -203,16 +226,22 @@ namespace Fahrplan
         private void lsbSucheVon_DoubleClick(object sender, EventArgs e)
         {
             // Setting Text fires txtVon_TextChanged, which shows and refills the list, so hiding
-            // must come after it. This requires a selected item.
-            txtVon.Text = this.lsbSucheVon.SelectedItem.ToString();
-            lsbSucheVon.Visible = false;
+            // must come after it. Without a selected item nothing is picked.
+            if (this.lsbSucheVon.SelectedItem != null)
+            {
+                txtVon.Text = this.lsbSucheVon.SelectedItem.ToString();
+                lsbSucheVon.Visible = false;
+            }
         }
        
         private void lsbSucheNach_DoubleClick(object sender, EventArgs e)
         {
-            // Same ordering as the "Von" list, and it also requires a selected item.
-            txtNach.Text = this.lsbSucheNach.SelectedItem.ToString();
-            lsbSucheNach.Visible = false;
+            // Same ordering and check as the "Von" list.
+            if (this.lsbSucheNach.SelectedItem != null)
+            {
+                txtNach.Text = this.lsbSucheNach.SelectedItem.ToString();
+                lsbSucheNach.Visible = false;
+            }
         }
         
         //Abfahrtsplan bestimmen
@@ -227,9 +256,9 @@ namespace Fahrplan
 
             foreach (StationBoard stop in transport.GetStationBoard(station.Name, station.Id).Entries)
             {
-                // Departure goes through getTime, so its string form must hold at least 16
-                // characters.
-                table.Rows.Add(getTime(stop.Stop.Departure.ToString()), stop.To, stop.Category + " " + stop.Number);
+                // Departure goes through getTime, so it is written in the sortable form
+                // "yyyy-MM-ddTHH:mm:ss", which no culture changes.
+                table.Rows.Add(getTime(stop.Stop.Departure.ToString("s")), stop.To, stop.Category + " " + stop.Number);
             }
             dgvAusgabe.DataSource = table;
         }
@@ -246,8 +275,8 @@ namespace Fahrplan
             if (e.KeyCode == Keys.Up)
             {
                 lsbSucheVon.Focus();
-                // Selects the first entry.
-                lsbSucheVon.SelectedIndex = 0;
+                // Selects the first entry, if there is one.
+                lsbSucheVon.SelectedIndex = lsbSucheVon.Items.Count > 0 ? 0 : -1;
             }
         }
 
@@ -283,7 +312,7 @@ namespace Fahrplan
             {
                 lsbSucheNach.Focus();
                 // Same key handling as txtVon_KeyDown.
-                lsbSucheNach.SelectedIndex = 0;
+                lsbSucheNach.SelectedIndex = lsbSucheNach.Items.Count > 0 ? 0 : -1;
             }
         }
 
@@ -292,14 +321,21 @@ namespace Fahrplan
         {
             if (txtVon.Text != String.Empty)
             {
-                // Uses the first match; an empty result throws.
-                Station station = transport.GetStations(txtVon.Text).StationList[0];
-                // Shows the station's own point rather than nearby stops.
-                location = false;
-                // Convert.ToString uses the current culture, which may write a decimal comma, but
-                // the URL needs a dot.
-                gmap(Convert.ToString(station.Coordinate.XCoordinate).Replace(',', '.'), Convert.ToString(station.Coordinate.YCoordinate).Replace(',', '.'));
-                form2.loadMap(url);
+                try
+                {
+                    // Uses the first match; an empty result throws.
+                    Station station = transport.GetStations(txtVon.Text).StationList[0];
+                    // Shows the station's own point rather than nearby stops.
+                    location = false;
+                    // Convert.ToString uses the current culture, which may write a decimal comma, but
+                    // the URL needs a dot.
+                    gmap(Convert.ToString(station.Coordinate.XCoordinate).Replace(',', '.'), Convert.ToString(station.Coordinate.YCoordinate).Replace(',', '.'));
+                    form2.loadMap(url);
+                }
+                catch
+                {
+                    MessageBox.Show("Konnte keine verbindung herstellen oder Station wurde nicht gefunden! Bitte überprüfe deine Internet verbindung!");
+                }
             }
             else
             {
@@ -408,7 +444,7 @@ namespace Fahrplan
         //Bahnhof in der Nähe anzeigen
         private void btnNearestStation_Click(object sender, EventArgs e)
         {
-            // Each click creates a new watcher, and every position it reports reloads the map.
+            // Each click creates a new watcher; it is disposed after the first position it reports.
             GeoCoordinateWatcher watcher = new GeoCoordinateWatcher();
             watcher.PositionChanged += watcher_PositionChanged;
             watcher.Start();
@@ -418,6 +454,7 @@ namespace Fahrplan
         {
             var lat = e.Position.Location.Latitude;
             var lon = e.Position.Location.Longitude;
+            ((GeoCoordinateWatcher)sender).Dispose();
             // Marks the request as a nearby-stops search before gmap builds the URL.
             location = true;
             gmap(Convert.ToString(lat).Replace(',', '.'), Convert.ToString(lon).Replace(',', '.'));

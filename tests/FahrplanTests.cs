@@ -72,7 +72,15 @@ namespace Fahrplan.Tests
         {
             TextBox von = Find<TextBox>(form, "txtVon"), nach = Find<TextBox>(form, "txtNach");
             ListBox vonList = Find<ListBox>(form, "lsbSucheVon"), nachList = Find<ListBox>(form, "lsbSucheNach");
+            von.Text = "xyz";
+            nach.Text = "xyz";
+            Raise(von, "OnKeyDown", new KeyEventArgs(Keys.Up));
+            Raise(nach, "OnKeyDown", new KeyEventArgs(Keys.Up));
+            Assert.Equal(new[] { -1, -1 }, new[] { vonList.SelectedIndex, nachList.SelectedIndex });
+
             von.Text = "ber";
+            Raise(vonList, "OnDoubleClick", EventArgs.Empty);
+            Assert.Equal("ber", von.Text);
             Raise(von, "OnKeyDown", new KeyEventArgs(Keys.Up));
             Assert.Equal(0, vonList.SelectedIndex);
             Raise(vonList, "OnKeyDown", new KeyEventArgs(Keys.Enter));
@@ -82,6 +90,8 @@ namespace Fahrplan.Tests
             nach.Text = "zür";
             Raise(nach, "OnKeyDown", new KeyEventArgs(Keys.Down));
             Assert.Equal(-1, nachList.SelectedIndex);
+            Raise(nachList, "OnDoubleClick", EventArgs.Empty);
+            Assert.Equal("zür", nach.Text);
             Raise(nach, "OnKeyDown", new KeyEventArgs(Keys.Up));
             Assert.Equal(0, nachList.SelectedIndex);
             Raise(nachList, "OnDoubleClick", EventArgs.Empty);
@@ -132,8 +142,13 @@ namespace Fahrplan.Tests
         [Fact]
         public void AbfahrtsplanShowsTheDeparturesAtVon()
         {
+            Button board = Find<Button>(form, "btnAbfahrtsplan");
+            Assert.Equal("Bitte geben Sie einen Ort ein!", Message(board.PerformClick));
+            Find<TextBox>(form, "txtVon").Text = "xyz";
+            Assert.StartsWith("Konnte keine verbindung herstellen", Message(board.PerformClick));
+
             Find<TextBox>(form, "txtVon").Text = "Zug";
-            Find<Button>(form, "btnAbfahrtsplan").PerformClick();
+            board.PerformClick();
             DataTable table = Grid();
             Assert.Equal(new[] { "Zeit", "Nach", "Linie" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.NotEmpty(table.Rows);
@@ -165,6 +180,8 @@ namespace Fahrplan.Tests
             Button maps = Find<Button>(form, "btnMaps");
             Assert.Equal("Bitte geben Sie einen Ort ein!", Message(maps.PerformClick));
             Assert.False(Map().Visible);
+            Find<TextBox>(form, "txtVon").Text = "xyz";
+            Assert.StartsWith("Konnte keine verbindung herstellen", Message(maps.PerformClick));
 
             Find<TextBox>(form, "txtVon").Text = "Bern";
             maps.PerformClick();
@@ -179,6 +196,11 @@ namespace Fahrplan.Tests
             Assert.Same(first, Map());
             Assert.True(Map().Visible);
             Assert.Equal("https://www.google.ch/maps/place/47.050168,8.310229", MapUrl());
+
+            Map().Close();
+            maps.PerformClick();
+            Assert.NotSame(first, Map());
+            Assert.True(Map().Visible);
         }
 
         [Fact]

@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace System.Device.Location
 {
-    public class GeoCoordinateWatcher
+    public class GeoCoordinateWatcher : IDisposable
     {
         public event EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> PositionChanged;
 
@@ -21,6 +21,12 @@ namespace System.Device.Location
             string[] parts = position.Split(',');
             GeoCoordinate location = new GeoCoordinate(double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture));
             PositionChanged(this, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(location)));
+        }
+
+        // Ends the watcher: it reports nothing after this.
+        public void Dispose()
+        {
+            PositionChanged = null;
         }
     }
 
