@@ -373,9 +373,9 @@ namespace Fahrplan
                 strHTMLBuilder.Append("<tr>");
                 // Headers come from the grid, so the mail matches whichever table is shown,
                 // connections or departures.
-                foreach (DataGridViewColumn headerText in dgvAusgabe.Columns)
+                foreach (DataGridViewColumn column in dgvAusgabe.Columns)
                 {
-                    strHTMLBuilder.AppendFormat("<th>{0}</th>", headerText.HeaderText);
+                    strHTMLBuilder.AppendFormat("<th>{0}</th>", column.HeaderText);
                 }
                 strHTMLBuilder.Append("</tr>");
 
